@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Runtime.CompilerServices;
+using ELDAFEN_Mod;
 using GTA;
 using GTA.Math;
 using GTA.Native;
