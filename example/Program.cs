@@ -30,8 +30,7 @@ while ((line = Console.ReadLine()) != null)
 }
 Before();
 host.Abort();
-Console.WriteLine("aborted");
-Print();
+Print("aborted");
 
 bool Step(string[] w)
 {
@@ -68,7 +67,7 @@ void Before()
 }
 
 // Prints the frame's record, if the script did anything that shows.
-void Print()
+void Print(string header = null)
 {
     var lines = new List<string>();
     int page = Function.Answers.TryGetValue(Host.PageNative, out var pg) ? (int)pg : 0;
@@ -100,7 +99,7 @@ void Print()
         lines.Add($"global {g.Key} = {g.Value:N0}");
     lines.AddRange(Function.Calls.Where(c => c.Hash == Hash.DISPLAY_HUD || c.Hash == Hash.DISPLAY_RADAR || c.Hash == Hash.SET_PLAYER_CONTROL)
         .Select(c => c.Hash + " " + c.Args.Last(a => a is bool)));
-    if (lines.Count == 0) return;
-    Console.WriteLine($"frame {host.Frames} (t={Game.GameTime} ms)");
+    if (lines.Count == 0 && header == null) return;
+    Console.WriteLine(header ?? $"frame {host.Frames} (t={Game.GameTime} ms)");
     foreach (var l in lines) Console.WriteLine("  " + l);
 }
