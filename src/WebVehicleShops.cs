@@ -273,8 +273,16 @@ public static class WebVehicleShops
     End();
   }
 
+  /// <summary>
+  /// One status slot per special vehicle, with one field for each option BuildSpecialPurchase
+  /// records, so the site knows which ones are still locked.
+  /// </summary>
   private static void FeedSpecialSlots(int browserId)
   {
+    FeedStatusSlot(browserId, (int)ItemName.MOC, 5, !WebSP.IsUnlocked(ItemName.MOC));
+    FeedStatusSlot(browserId, (int)ItemName.Avenger, 4, !WebSP.IsUnlocked(ItemName.Avenger));
+    FeedStatusSlot(browserId, (int)ItemName.Terrorbyte, 6, !WebSP.IsUnlocked(ItemName.Terrorbyte));
+    FeedStatusSlot(browserId, (int)ItemName.Kosatka, 7, !WebSP.IsUnlocked(ItemName.Kosatka));
   }
 
   /// <summary>
@@ -568,8 +576,12 @@ public static class WebVehicleShops
     return true;
   }
 
+  /// <summary>
+  /// Each distinct message is shown once per session.
+  /// </summary>
   private static void DiagOnce(string msg)
   {
+    if (_diagShown.Add(msg)) Notification.Show(msg, false);
   }
 
   /// <summary>

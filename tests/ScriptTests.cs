@@ -50,4 +50,41 @@ public class ScriptTests
         Assert.NotEmpty(Prices(3));
         Assert.All(Prices(3), p => Assert.Equal(1000000, p));
     }
+
+    private static object[][] Sent(string method) =>
+        Host.BrowserMethods().Where(m => m.Method == method).Select(m => m.Args.ToArray()).ToArray();
+
+    [Fact]
+    public void UnlockingASpecialVehicleTellsWarstockAndReloadsItsHomePage()
+    {
+        var host = Fresh(12, 1);
+        host.Frame(13);
+        Host.ClearRecord();
+        WebSP.UnlockItem(ItemName.Avenger);
+        host.Frame();
+        Assert.Equal(new[]
+        {
+            new object[] { 0, -1, -1, -1, -1, -1, true },
+            new object[] { 1, -1, -1, -1, -1, false },
+            new object[] { 2, -1, -1, -1, -1, -1, -1, true },
+            new object[] { 3, -1, -1, -1, -1, -1, -1, -1, true },
+        }, Sent("SET_DATA_SLOT"));
+        Assert.Equal(new[] { new object[] { "WWW_WARSTOCK_D_CACHE_D_AND_D_CARRY_COM_S_PAGE1" } }, Sent("GO_TO_WEBPAGE"));
+
+        Host.ClearRecord();
+        WebSP.UnlockItem(ItemName.Avenger);
+        host.Frame();
+        Assert.Empty(Sent("GO_TO_WEBPAGE"));
+    }
+
+    [Fact]
+    public void AWarningIsShownOnceHoweverManyFramesRepeatIt()
+    {
+        var host = Fresh(10, 3);
+        Game.Player.Character.Model = new Model(0xD7114C9);
+        Game.Player.Money = 777000;
+        GlobalVariable.Memory[62238] = 5;
+        host.Frame(20);
+        Assert.Single(GTA.UI.Notification.Shown, n => n.Contains("кошелёк не спрятан"));
+    }
 }
