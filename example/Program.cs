@@ -36,7 +36,7 @@ bool Step(string[] w)
 {
     int N(int i) => int.Parse(w[i]);
     ItemName Item() => Enum.Parse<ItemName>(w[1], true);
-    switch (w.Length == 1 ? w[0] : w.Length == 2 ? w[0] + " _" : w[0] + " _ _")
+    switch (w[0] + string.Concat(Enumerable.Repeat(" _", w.Length - 1)))
     {
         case "money _": Game.Player.Money = N(1); return true;
         case "model _": Game.Player.Character.Model = new Model(unchecked((int)Convert.ToUInt32(w[1], 16))); return true;
@@ -44,7 +44,7 @@ bool Step(string[] w)
         case "page _": Function.Answers[Host.PageNative] = N(1); return true;
         case "select _": Host.Select(N(1)); return true;
         case "flags _": Function.Answers[Host.OptionFlagsNative] = N(1); return true;
-        case "global _ _": GTA.Native.GlobalVariable.Memory[N(1)] = N(2); return true;
+        case "global _ _": GlobalVariable.Memory[N(1)] = N(2); return true;
         case "unlock _": WebSP.UnlockItem(Item()); return true;
         case "lock _": WebSP.LockItem(Item()); return true;
         case "unlockall": WebSP.UnlockAll(); return true;
@@ -63,7 +63,7 @@ void Before()
 {
     Host.ClearRecord();
     (position, heading, money) = (me.Position, me.Heading, Game.Player.Money);
-    globals = new Dictionary<int, int>(GTA.Native.GlobalVariable.Memory);
+    globals = new Dictionary<int, int>(GlobalVariable.Memory);
 }
 
 // Prints the frame's record, if the script did anything that shows.
@@ -95,7 +95,7 @@ void Print(string header = null)
     }
     if (!me.Position.Equals(position) || me.Heading != heading) lines.Add($"player moved to {me.Position} heading {me.Heading}");
     if (Game.Player.Money != money) lines.Add($"money {money:N0} -> {Game.Player.Money:N0}");
-    foreach (var g in GTA.Native.GlobalVariable.Memory.Where(g => !globals.TryGetValue(g.Key, out int old) || old != g.Value))
+    foreach (var g in GlobalVariable.Memory.Where(g => !globals.TryGetValue(g.Key, out int old) || old != g.Value))
         lines.Add($"global {g.Key} = {g.Value:N0}");
     lines.AddRange(Function.Calls.Where(c => c.Hash == Hash.DISPLAY_HUD || c.Hash == Hash.DISPLAY_RADAR || c.Hash == Hash.SET_PLAYER_CONTROL)
         .Select(c => c.Hash + " " + c.Args.Last(a => a is bool)));
