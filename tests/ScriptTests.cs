@@ -64,6 +64,10 @@ public class ScriptTests
     private static int[] Prices(int page) =>
         Sent("SET_PRICES").Where(a => (int)a[0] == page).Select(a => (int)a[1]).ToArray();
 
+    /// <summary>Player.Money, the first character's wallet global and Legendary page 3's owned entry.</summary>
+    private static (int, int, int) WalletAndOwned() =>
+        (Game.Player.Money, GlobalVariable.Memory[Wallet], GlobalVariable.Memory[Owned]);
+
     private static IEnumerable<object[]> Natives(Hash hash) => Function.Calls.Where(c => c.Hash == hash).Select(c => c.Args);
 
     private static void AssertPagesSent(params string[] pages) =>
@@ -146,15 +150,15 @@ public class ScriptTests
     {
         var host = Fresh(10, 3, 2000000, firstCharacter: true);
         host.Frame();
-        Assert.Equal((0, 0, OwnedByOthers | 1), (Game.Player.Money, GlobalVariable.Memory[Wallet], GlobalVariable.Memory[Owned]));
+        Assert.Equal((0, 0, OwnedByOthers | 1), WalletAndOwned());
         Host.Show(10, 1);
         host.Frame();
-        Assert.Equal((2000000, 2000000, OwnedByOthers), (Game.Player.Money, GlobalVariable.Memory[Wallet], GlobalVariable.Memory[Owned]));
+        Assert.Equal((2000000, 2000000, OwnedByOthers), WalletAndOwned());
 
         Buy(host);
         Assert.NotEmpty(World.Created);
         host.Frame(80);
-        Assert.Equal((1050000, 1050000, OwnedByOthers), (Game.Player.Money, GlobalVariable.Memory[Wallet], GlobalVariable.Memory[Owned]));
+        Assert.Equal((1050000, 1050000, OwnedByOthers), WalletAndOwned());
     }
 
     [Fact]
@@ -282,7 +286,7 @@ public class ScriptTests
         var host = Fresh(10, 3, 2000000, firstCharacter: true);
         host.Frame();
         host.Abort();
-        Assert.Equal((2000000, 2000000, OwnedByOthers), (Game.Player.Money, GlobalVariable.Memory[Wallet], GlobalVariable.Memory[Owned]));
+        Assert.Equal((2000000, 2000000, OwnedByOthers), WalletAndOwned());
         Assert.Empty(Natives(Hash.DISPLAY_HUD));
 
         host = Fresh(10, 1, 2000000);
