@@ -72,8 +72,7 @@ namespace GTA
         public Vector3 Position { get; }
         public float Heading { get; }
         public bool IsPersistent { get; set; }
-        public bool IsPlacedOnGround { get; private set; }
-        public void PlaceOnGround() { IsPlacedOnGround = true; }
+        public void PlaceOnGround() { }
     }
 
     public static class World
