@@ -477,15 +477,15 @@ public static class WebVehicleShops
   /// <summary>
   /// This writes both the global element and Player.Money, and skips the setter when the value is
   /// unchanged. It prefers the slot captured at hide time, so the same element is written even if
-  /// the player model changes. With no slot, only Player.Money is set. Cash on the HUD stays hidden
-  /// for 5 s after every write.
+  /// the player model changes. With no slot, or with global indexes that ArraysValidated did not
+  /// confirm, only Player.Money is set. Cash on the HUD stays hidden for 5 s after every write.
   /// </summary>
   private static void WriteWallet(int value)
   {
     HideCashThisFrame();
     _hideCashUntil = Game.GameTime + CashHideTailMs;
     int s = _hiddenSlot >= 0 ? _hiddenSlot : CurrentCharSlot();
-    if (s >= 0) WriteGlobalInt(GlobalSpWalletArray + 1 + s, value);
+    if (s >= 0 && ArraysValidated()) WriteGlobalInt(GlobalSpWalletArray + 1 + s, value);
     if (Game.Player.Money != value) Game.Player.Money = value;
   }
 
@@ -566,12 +566,14 @@ public static class WebVehicleShops
 
   /// <summary>
   /// A value above -1 is treated as an armed timer, and writing -1 disarms it. This returns true
-  /// only when something was disarmed.
+  /// only when something was disarmed. The timer is touched only once a probe has confirmed the
+  /// edition's globals; until then EnsureEdition keeps probing on each call.
   /// </summary>
   private static bool TryCancelPendingGameNav()
   {
     if (_globalsUnavailable) return false;
-    if (ReadGlobalInt(GlobalPendingNavTimer, -1) <= -1) return false;
+    EnsureEdition();
+    if (!_editionByProbe || ReadGlobalInt(GlobalPendingNavTimer, -1) <= -1) return false;
     WriteGlobalInt(GlobalPendingNavTimer, -1);
     return true;
   }

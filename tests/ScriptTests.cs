@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using ELDAFEN_Mod;
@@ -67,6 +68,22 @@ public class ScriptTests
     /// <summary>Player.Money, the first character's wallet global and Legendary page 3's owned entry.</summary>
     private static (int, int, int) WalletAndOwned() =>
         (Game.Player.Money, GlobalVariable.Memory[Wallet], GlobalVariable.Memory[Owned]);
+
+    /// <summary>
+    /// Plays the steps through the example in a process of its own, where no probe has confirmed
+    /// the globals yet, and returns what it printed.
+    /// </summary>
+    private static string Play(params string[] steps)
+    {
+        var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Example.dll"))
+            { RedirectStandardInput = true, RedirectStandardOutput = true };
+        using var example = Process.Start(start);
+        example.StandardInput.Write(string.Join("\n", steps));
+        example.StandardInput.Close();
+        string printed = example.StandardOutput.ReadToEnd();
+        example.WaitForExit();
+        return printed;
+    }
 
     private static IEnumerable<object[]> Natives(Hash hash) => Function.Calls.Where(c => c.Hash == hash).Select(c => c.Args);
 
@@ -202,6 +219,11 @@ public class ScriptTests
             Assert.Single(reports);
         }
         finally { WebSP.PurchaseCompleted -= listener; }
+
+        // Without the signature in the globals, the charge leaves the guessed wallet global alone.
+        string run = Play("model D7114C9", "global 62238 777", "money 5000000", "unlock MOC", "site 12", "page 1", "frames 1", "page 61", "frames 1");
+        Assert.Contains("money 5,000,000 -> 3,775,000", run);
+        Assert.DoesNotContain("global 62238", run);
     }
 
     [Theory]
@@ -296,6 +318,9 @@ public class ScriptTests
         Assert.Equal(new object[] { true }, Natives(Hash.DISPLAY_HUD).Single());
         Assert.Equal(new object[] { true }, Natives(Hash.DISPLAY_RADAR).Single());
         Assert.Equal(new object[] { Game.Player, true, 0 }, Natives(Hash.SET_PLAYER_CONTROL).Single());
+
+        // Without the signature in the globals, frames off any site and the abort leave the guessed timer global alone.
+        Assert.DoesNotContain("global 78661", Play("global 78661 5", "frames 2", "abort"));
     }
 
     [Fact]
