@@ -12,7 +12,7 @@ public sealed class Host
     public const int FrameMs = 33;
     public static readonly Hash SiteNative = (Hash)0x97D47996FC48CBAD;
     public static readonly Hash PageNative = (Hash)0x01A358D9128B7A86;
-    public static readonly Hash OptionFlagsNative = (Hash)0xE3B05614DCE1D014;
+    public static readonly Hash SelectionFlagsNative = (Hash)0xE3B05614DCE1D014;
     private static readonly Hash AddInt = (Hash)0xC3D0841A0CC546A6;
     private static readonly Hash AddBool = (Hash)0xC58424BA936EB458;
     private static readonly Hash AddString = (Hash)0x94CF4AC034C9C986;

@@ -43,7 +43,7 @@ bool Step(string[] w)
         case "site _": Function.Answers[Host.SiteNative] = N(1); return true;
         case "page _": Function.Answers[Host.PageNative] = N(1); return true;
         case "select _": Host.Select(N(1)); return true;
-        case "flags _": Function.Answers[Host.OptionFlagsNative] = N(1); return true;
+        case "flags _": Function.Answers[Host.SelectionFlagsNative] = N(1); return true;
         case "global _ _": GlobalVariable.Memory[N(1)] = N(2); return true;
         case "unlock _": WebSP.UnlockItem(Item()); return true;
         case "lock _": WebSP.LockItem(Item()); return true;

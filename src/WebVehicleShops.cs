@@ -166,7 +166,7 @@ public static class WebVehicleShops
     catch { return false; }
   }
 
-  private static int AsFlag(int idx)
+  private static int ReadSelectionFlags(int idx)
   {
     return Function.Call<int>((Hash)0xE3B05614DCE1D014, idx);
   }
@@ -194,7 +194,7 @@ public static class WebVehicleShops
     switch (key)
     {
       case ItemName.MOC:
-        f = AsFlag(17);
+        f = ReadSelectionFlags(17);
         m["Cab"] = Bits(f, 0, 4);
         m["Section1"] = Bits(f, 4, 4);
         m["Section2"] = Bits(f, 8, 4);
@@ -203,7 +203,7 @@ public static class WebVehicleShops
         total = MocBase + (m["Section1"] != 0 ? MocSection : 0) + (m["Section2"] != 0 ? MocSection : 0) + (m["Section3"] != 0 ? MocSection : 0);
         break;
       case ItemName.Avenger:
-        f = AsFlag(18);
+        f = ReadSelectionFlags(18);
         m["GunTurret"] = Bits(f, 0, 1);
         m["VehicleWorkshop"] = Bits(f, 1, 1);
         m["WeaponWorkshop"] = Bits(f, 2, 1);
@@ -211,7 +211,7 @@ public static class WebVehicleShops
         total = AvBase + m["GunTurret"] * AvTurret + m["VehicleWorkshop"] * AvVehShop + m["WeaponWorkshop"] * AvWeaShop;
         break;
       case ItemName.Terrorbyte:
-        f = AsFlag(18);
+        f = ReadSelectionFlags(18);
         m["Tint"] = Bits(f, 0, 4);
         m["Decal"] = Bits(f, 4, 5);
         m["MissileLauncher"] = Bits(f, 9, 1);
@@ -221,7 +221,7 @@ public static class WebVehicleShops
         total = TbBase + m["MissileLauncher"] * TbMissile + m["DroneStation"] * TbDrone + m["WeaponStation"] * TbWeapon + m["VehicleWorkshop"] * TbWorkshop;
         break;
       default:
-        f = AsFlag(18);
+        f = ReadSelectionFlags(18);
         m["Colour"] = Bits(f, 0, 5);
         m["Flag"] = Bits(f, 5, 6);
         m["Sonar"] = Bits(f, 11, 1);
@@ -924,7 +924,7 @@ public static class WebVehicleShops
     float spawnH = 0f, destH = 0f;
     bool warstock = _cfg != null && _cfg.WebsiteId == WarstockWebsiteId;
     bool arena = _cfg != null && _cfg.WebsiteId == ArenaWebsiteId;
-    bool covetti = _cfg != null && _cfg.WebsiteId == ElitasWebsiteId;
+    bool elitas = _cfg != null && _cfg.WebsiteId == ElitasWebsiteId;
     bool benny = _cfg != null && (_cfg.WebsiteId == BennysWebsiteId || _cfg.WebsiteId == PandMWebsiteId);
     // Location is chosen by site first, then by player model. Benny's and P&M share one spot, and
     // an unknown model uses the same spot as the third model case.
@@ -932,7 +932,7 @@ public static class WebVehicleShops
     {
       spawn = new Vector3(-248.9f, -2010.6f, 30.1f); dest = new Vector3(-244.2f, -2007.9f, 30.1f); spawnH = 330f; destH = 150f;
     }
-    else if (covetti)
+    else if (elitas)
     {
       spawn = new Vector3(-1336.0f, -3044.0f, 13.94f); dest = new Vector3(-1345.0f, -3044.0f, 13.94f); spawnH = 240f; destH = 60f;
     }

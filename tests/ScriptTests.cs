@@ -187,7 +187,7 @@ public class ScriptTests
         try
         {
             var host = Fresh(12, 1, 4000000);
-            Function.Answers[Host.OptionFlagsNative] = 0x1110; // all three sections
+            Function.Answers[Host.SelectionFlagsNative] = 0x1110; // all three sections
             WebSP.UnlockItem(ItemName.MOC);
             host.Frame();
             Host.Show(12, 61);
@@ -234,7 +234,7 @@ public class ScriptTests
     {
         var host = Fresh(12, 1, 10000000);
         WebSP.UnlockAll();
-        Function.Answers[Host.OptionFlagsNative] = flags;
+        Function.Answers[Host.SelectionFlagsNative] = flags;
         host.Frame();
         Host.Show(12, successPage);
         host.Frame();
@@ -288,7 +288,7 @@ public class ScriptTests
         {
             for (int i = 1; i <= 65; i++)
             {
-                Function.Answers[Host.OptionFlagsNative] = i;
+                Function.Answers[Host.SelectionFlagsNative] = i;
                 Host.Show(12, 1);
                 host.Frame();
                 Host.Show(12, 61);
