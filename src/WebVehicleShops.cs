@@ -709,23 +709,22 @@ public static class WebVehicleShops
     if (pageId != _lastPageId)
     {
       bool wasVeh = _cfg.IdToHash.ContainsKey(_lastPageId);
-      bool onVehNow = onVehPage;
 
       // Leaving a vehicle page for any page other than home, with the browser loaded, is taken as
       // a purchase of the page that was left.
-      if (wasVeh && !onVehNow && pageId != HomePageId && active)
+      if (wasVeh && !onVehPage && pageId != HomePageId && active)
         TryPurchase(browserId, _lastPageId);
-      else if (onVehNow) { _selectedColour = -1; _pendingRet = -1; }
+      else if (onVehPage) { _selectedColour = -1; _pendingRet = -1; }
       else if (_fixActive && _assertPage != null && _reassertLeft > 0 && active)
       {
         --_reassertLeft; _assertTick = 0; GoToPage(browserId, _assertPage);
       }
 
-      ItemName left;
+      ItemName item;
       // This charges for the special vehicle each time the page id changes to one of its success
       // pages.
-      if (_cfg.WebsiteId == WarstockWebsiteId && active && SpecialSuccessPages.TryGetValue(pageId, out left))
-        SpecialVehiclePurchase(browserId, left);
+      if (_cfg.WebsiteId == WarstockWebsiteId && active && SpecialSuccessPages.TryGetValue(pageId, out item))
+        SpecialVehiclePurchase(browserId, item);
 
       _lastPageId = pageId;
       _feedBurst = FeedBurstFrames;
