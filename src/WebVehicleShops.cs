@@ -501,7 +501,7 @@ public static class WebVehicleShops
   private static int CurrentCharSlot()
   {
     int model = Game.Player.Character.Model.Hash;
-    if (model == unchecked((int)0xD7114C9)) return 0;
+    if (model == 0xD7114C9) return 0;
     if (model == unchecked((int)0x9B22DBAF)) return 1;
     if (model == unchecked((int)0x9B810FA2)) return 2;
     return -1;
@@ -951,7 +951,7 @@ public static class WebVehicleShops
       {
         case unchecked((int)0x9B22DBAF): spawn = new Vector3(15.26051f, 548.606f, 175.2319f); dest = new Vector3(15.51985f, 542.9874f, 175.0254f); spawnH = 33.71111f; destH = 18.08809f; break;
         case unchecked((int)0x9B810FA2): spawn = new Vector3(1989.94f, 3812.412f, 31.10216f); dest = new Vector3(1984.801f, 3815.135f, 31.258f); spawnH = 118.5547f; destH = 205.1949f; break;
-        case unchecked((int)0xD7114C9):  spawn = new Vector3(-832.588f, 165.8901f, 68.11966f); dest = new Vector3(-835.6437f, 167.1582f, 67.95599f); spawnH = 132.9139f; destH = 237.6823f; break;
+        case 0xD7114C9: spawn = new Vector3(-832.588f, 165.8901f, 68.11966f); dest = new Vector3(-835.6437f, 167.1582f, 67.95599f); spawnH = 132.9139f; destH = 237.6823f; break;
         default: spawn = new Vector3(-832.588f, 165.8901f, 68.11966f); dest = new Vector3(-835.6437f, 167.1582f, 67.95599f); spawnH = 132.9139f; destH = 237.6823f; break;
       }
     }
@@ -1151,9 +1151,8 @@ public static class WebVehicleShops
 
   private static void Release(int browserId)
   {
-    // The native takes the handle by pointer, so it is copied to a local whose address can be
-    // taken.
-    unsafe { int id = browserId; Function.Call(Hash.SET_SCALEFORM_MOVIE_AS_NO_LONGER_NEEDED, (void*)&id); }
+    // The native takes the handle by pointer.
+    unsafe { Function.Call(Hash.SET_SCALEFORM_MOVIE_AS_NO_LONGER_NEEDED, (void*)&browserId); }
   }
 
   /// <summary>
