@@ -1348,8 +1348,8 @@ public static class WebVehicleShops
           {285,671},{286,673},{287,674},{288,675},{289,686},{290,687},{291,693},{292,694},{293,695}
         }
     } },
-    { 12, new SiteConfig {
-        WebsiteId = 12, SiteName = "WWW_WARSTOCK_D_CACHE_D_AND_D_CARRY_COM",
+    { WarstockWebsiteId, new SiteConfig {
+        WebsiteId = WarstockWebsiteId, SiteName = "WWW_WARSTOCK_D_CACHE_D_AND_D_CARRY_COM",
         IdToHash = new Dictionary<int, int>
         {
           {3,782665360},{5,-823509173},{7,-50547061},{8,788747387},{10,321739290},{17,1283517198},{18,-120287622},{20,-2072933068},{21,-713569950},
@@ -1382,8 +1382,8 @@ public static class WebVehicleShops
           {183,649},{184,654},{185,655},{186,656},{187,665},{188,664},{189,679},{190,678},{191,696}
         }
     } },
-   { 29, new SiteConfig {
-    WebsiteId = 29, SiteName = "WWW_ARENAWAR_TV", SuccessPage = "VEHICLE_D_PURCHASED",
+   { ArenaWebsiteId, new SiteConfig {
+    WebsiteId = ArenaWebsiteId, SiteName = "WWW_ARENAWAR_TV", SuccessPage = "VEHICLE_D_PURCHASED",
     IdToHash = new Dictionary<int, int>
     {
       {21,-801550069},{22,679453769},{23,1909700336},{24,2139203625},{25,-1890996696},
@@ -1393,8 +1393,8 @@ public static class WebVehicleShops
       {41,628003514},{42,741090084}
     }
    }},
-    { 26, new SiteConfig {
-        WebsiteId = 26, SiteName = "WWW_BENNYSORIGINALMOTORWORKS_COM",
+    { BennysWebsiteId, new SiteConfig {
+        WebsiteId = BennysWebsiteId, SiteName = "WWW_BENNYSORIGINALMOTORWORKS_COM",
         IdToHash = new Dictionary<int, int>
         {
             {15,-1361687965},{16,-2040426790},{17,1896491931},{18,-1126264336},{19,-1790546981},{20,-1013450936},
@@ -1405,8 +1405,8 @@ public static class WebVehicleShops
             {46,-893984159}
         }
     } },
-    { 11, new SiteConfig {
-        WebsiteId = 11, SiteName = "WWW_ELITASTRAVEL_COM",
+    { ElitasWebsiteId, new SiteConfig {
+        WebsiteId = ElitasWebsiteId, SiteName = "WWW_ELITASTRAVEL_COM",
         IdToHash = new Dictionary<int, int>
         {
             {3,970356638},{4,-1214505995},{5,-644710429},{6,621481054},{7,-2122757008},{8,744705981},
@@ -1417,8 +1417,8 @@ public static class WebVehicleShops
             {39,-477831899},{40,84351789}
         }
     } },
-    { 15, new SiteConfig {
-        WebsiteId = 15, SiteName = "WWW_PANDMCYCLES_COM",
+    { PandMWebsiteId, new SiteConfig {
+        WebsiteId = PandMWebsiteId, SiteName = "WWW_PANDMCYCLES_COM",
         IdToHash = new Dictionary<int, int>
         {
             {3,1131912276},{4,-186537451},{5,1127861609},{6,-1233807380},{7,-400295096},
