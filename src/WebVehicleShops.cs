@@ -345,7 +345,7 @@ public static class WebVehicleShops
   /// </summary>
   private static bool IsArenaWorkshopPage(int page)
   {
-    return page == 2 || (page >= 3 && page <= 10) || page == 12 || page == 14;
+    return (page >= 2 && page <= 10) || page == 12 || page == 14;
   }
 
   /// <summary>
